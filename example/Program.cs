@@ -124,7 +124,8 @@ public static class Host
                 Input.PressKey(Enum.Parse<KeyCode>(argument));
                 break;
             case "type":
-                Object.FindObjectsOfType<TMP_InputField>().First().text = argument;
+                TMP_InputField field = Object.FindObjectsOfType<TMP_InputField>().FirstOrDefault() ?? throw new ArgumentException("no input field is loaded");
+                field.text = argument;
                 break;
             case "button":
                 Click(argument);

@@ -133,7 +133,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         Return,
         Home,
     }
