@@ -147,11 +147,13 @@ public class DebugConsole : MonoBehaviour
             if(placeOfsapce > 0 && ArrayLength > 0)
             {
                 string DbgComand = cmdText.Substring(0, placeOfsapce);
-                // Convert.ToInt32 throws FormatException when the part after the first space is
-                // not a whole number.
-                int DbgCmdValue = Convert.ToInt32(cmdText.Substring(placeOfsapce + 1, (ArrayLength - (placeOfsapce + 1))));
-                exec_command(DbgComand, DbgCmdValue);
-                command_info.text = "command_type " + DbgComand + " enter_value " + DbgCmdValue.ToString();
+                // A part after the first space that is not a whole number is ignored too.
+                int DbgCmdValue;
+                if(int.TryParse(cmdText.Substring(placeOfsapce + 1, (ArrayLength - (placeOfsapce + 1))), out DbgCmdValue))
+                {
+                    exec_command(DbgComand, DbgCmdValue);
+                    command_info.text = "command_type " + DbgComand + " enter_value " + DbgCmdValue.ToString();
+                }
             }
 
         }

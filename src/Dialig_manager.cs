@@ -65,9 +65,10 @@ public class Dialig_manager : MonoBehaviour
 
                         }
                         // A "</color>" tag is 8 characters; ">" marks it so nothing is written
-                        // this tick.
+                        // this tick, and the text after it is white again.
                         if("/" == currentSentence.Substring(lastUpdateCharCount, 1))
                         {
+                            text_color = "ffffff";
                             lastUpdateCharCount = lastUpdateCharCount + 8;
                             get_OneChar = ">";
                         }

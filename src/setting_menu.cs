@@ -23,7 +23,7 @@ public class setting_menu : MonoBehaviour
 
     private static string fileName = "Setting.json";
     //保存に使うフルパス
-    private static string filepath = Application.dataPath + "/" + fileName;
+    private static string filepath = Application.persistentDataPath + "/" + fileName;
 
 
     [System.Serializable]

@@ -20,7 +20,7 @@ static class Play
         .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
         .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
 
-    public static string SettingFile => Path.Combine(Application.dataPath, "Setting.json");
+    public static string SettingFile => Path.Combine(Application.persistentDataPath, "Setting.json");
 
     /// <summary>
     /// A first run: no Setting.json yet.

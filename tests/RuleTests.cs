@@ -11,7 +11,7 @@ public class RuleTests
     private static readonly string[] ToGameScene = { "wait 3", "button Onclick_NewGame", "wait 3.2" };
 
     [Fact]
-    public void Dialogue_HoldShowsItWhole_ThatReleaseDoesNotDismiss_UnknownIdIsEmpty()
+    public void Dialogue_HoldShowsItWhole_ThatReleaseDoesNotDismiss_UnknownIdIsEmpty_ClosingTagTurnsTextWhite()
     {
         Play.Fresh(ToGameScene);
         string output = Play.Type("mouse down", "show");
@@ -27,6 +27,10 @@ public class RuleTests
         output = Play.Type("wait 0.1", "show");
         Assert.Equal("  Dialog, text \"\"", Play.Line(output, "Dialog"));
         Assert.DoesNotContain("inactive", Play.Line(output, "DialogArrow"));
+
+        Dialig_manager.SetDialogAsText("<color=#ff0000>赤</color>白");
+        output = Play.Type("wait 0.5", "show");
+        Assert.Equal("  Dialog, text \"<color=#ff0000>赤</color><color=#ffffff>白</color>\"", Play.Line(output, "Dialog"));
     }
 
     [Fact]
@@ -65,7 +69,7 @@ public class RuleTests
         Play.Reset();
         SceneManager.Register("power_up", () => new GameObject("sys_powerup").AddComponent<sys_powerup>());
         SceneManager.LoadScene("power_up");
-        string output = Play.Type("show");
+        string output = Play.Type("wait 0.1", "show");
         Assert.Contains("ゲーム起動開始", output);
         Assert.Contains("設定読み出し完了", output);
         Assert.True(File.Exists(Play.SettingFile));

@@ -161,9 +161,10 @@ namespace UnityEngine
         internal static bool quitting;
 
         /// <summary>
-        /// The folder that holds the program.
+        /// The user's own folder for the game's files, made when first asked for.
         /// </summary>
-        public static string dataPath => Path.TrimEndingDirectorySeparator(AppContext.BaseDirectory);
+        public static string persistentDataPath => Directory.CreateDirectory(
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Game")).FullName;
 
         public static void Quit() => quitting = true;
     }
