@@ -14,7 +14,7 @@ public class DebugConsole : MonoBehaviour
     /// <summary>
     /// Only a value of 1 lets the console toggle or refresh.
     /// </summary>
-    private static int debug_mode = 1;
+    private static int debug_mode = Game_Define.DEBUG_MODE;
     private static bool disp_console = false;
     public GameObject[] ConsoleText;
     public GameObject Consolebox;
@@ -88,7 +88,7 @@ public class DebugConsole : MonoBehaviour
         "\n mono_user_size(KB) -  " + (resource_manager.mono_user_size / 1000).ToString() +
         "\n total_alloc_mem_size(KB) -  " + (resource_manager.total_alloc_mem_size / 1000).ToString() +
         "\n wd_status -  " + resource_manager.wd_status.ToString() +
-        "\n version -  0.00002 - 2024/2/8" +
+        "\n version -  " + Game_Define.SOFT_VIRSION +
         "\n event -  " + Game_Common.Active_event_func +
         "\n ~~~~~~~~~~~~~~~~~~~~~~~~~~~~~~";
     }

@@ -28,7 +28,7 @@ public class intro_menu : MonoBehaviour
     {
         virsionText = GameObject[0].GetComponent<Text>();
         fade_in_box.SetActive(false);
-        virsionText.text = "version：" + "0.00002 - 2024/2/8" ;
+        virsionText.text = "version：" + Game_Define.SOFT_VIRSION ;
         button_is_selected = false;
 
         BGM_manager.Play_BGM(0);
