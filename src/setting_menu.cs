@@ -119,8 +119,6 @@ public class setting_menu : MonoBehaviour
     //ロード
     public static void read_setting()
     {
-        Setting_Common_save save = new Setting_Common_save();
-
         // Writes the current Setting_Common values first so the read below always finds a file.
         if (!File.Exists(filepath))
         {
